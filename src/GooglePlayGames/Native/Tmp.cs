@@ -1,0 +1,43 @@
+using System;
+using GooglePlayGames.OurUtils;
+using GooglePlayGames.BasicApi;
+
+namespace GooglePlayGames.Native {
+/// <summary>
+/// Every call throws NotImplementedException with the message given at construction, so listeners
+/// are never called back.
+/// </summary>
+internal class UnsupportedAppStateClient : AppStateClient {
+  private readonly string mMessage;
+
+  /// <summary>
+  /// The message is passed through Misc.CheckNotNull before it is stored.
+  /// </summary>
+  internal UnsupportedAppStateClient(string message) {
+    mMessage = Misc.CheckNotNull(message);
+  }
+
+  public void LoadState(int slot, OnStateLoadedListener listener) {
+    throw new NotImplementedException(mMessage);
+  }
+
+  public void UpdateState(int slot, byte[] data, OnStateLoadedListener listener) {
+    throw new NotImplementedException(mMessage);
+  }
+}
+}
+namespace GooglePlayGames {
+public class PluginVersion
+{
+    public const int VersionInt = 2321;
+
+    public const string VersionString = "0.9.11";
+
+    /// <summary>
+    /// The minimum version code of the Google Play Services client that needs
+    /// to be present on the device.
+    /// </summary>
+    public const long MinGmsCoreVersionCode = 6111000;
+}
+
+}
