@@ -854,6 +854,7 @@ public class Main : MonoBehaviour
     }
 
     public string addUserURL = "http://203.0.113.10/addUser.php";
+    public string serverURL = "http://203.0.113.10/";
     private int timesDiedSinceLastAd;
     public GameObject CoinExplode;
     private bool coinExploding;
@@ -870,7 +871,7 @@ public class Main : MonoBehaviour
 
     private System.Collections.IEnumerator GetIsShowing()
     {
-        WWW hs_get = new WWW("http://203.0.113.10/isMessageShowing.php");
+        WWW hs_get = new WWW(serverURL + "isMessageShowing.php");
 
 
         yield return hs_get; // Wait until the download is done
@@ -910,7 +911,7 @@ public class Main : MonoBehaviour
 
     private System.Collections.IEnumerator GetButtonURL()
     {
-        WWW hs_get = new WWW("http://203.0.113.10/getButtonURL.php");
+        WWW hs_get = new WWW(serverURL + "getButtonURL.php");
 
 
         yield return hs_get; // Wait until the download is done
@@ -932,7 +933,7 @@ public class Main : MonoBehaviour
 
     private System.Collections.IEnumerator GetIsShowingButton()
     {
-        WWW hs_get = new WWW("http://203.0.113.10/isShowingButton.php");
+        WWW hs_get = new WWW(serverURL + "isShowingButton.php");
 
 
         yield return hs_get; // Wait until the download is done
@@ -954,7 +955,7 @@ public class Main : MonoBehaviour
 
     private System.Collections.IEnumerator GetMessage()
     {
-        WWW hs_get = new WWW("http://203.0.113.10/getMessage.php");
+        WWW hs_get = new WWW(serverURL + "getMessage.php");
 
 
         yield return hs_get; // Wait until the download is done
