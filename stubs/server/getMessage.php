@@ -1,0 +1,1 @@
+Welcome to the new season of the drop!
