@@ -392,8 +392,8 @@ public class ServiceTests : SceneTest
 		string url = Serve(new Dictionary<string, string> { { "isMessageShowing.php", "1" }, { "getMessage.php", "New trails!" }, { "isShowingButton.php", "1" }, { "getButtonURL.php", "https://example.org/news" } });
 		File.WriteAllText(prefs, "string\tHowToPlay\tno\n");
 		Launch(url);
-		Assert.True(Until(() => requests.Count == 5 && Field<string>(Scene.Main, "Message") != ""));
-		Play.Wait(0.1f);
+		Assert.True(Until(Announced));
+		Engine.Frame();
 		Assert.False(Shown("announcement"));
 		Play.Tap("TapToPlay");
 		Die();

@@ -108,8 +108,7 @@ public class AnnouncementRuleTests : SceneTest
 		string url = Serve(new Dictionary<string, string> { { "isMessageShowing.php", "1" }, { "isShowingButton.php", "1" }, { "getButtonURL.php", "javascript:alert(1)" } });
 		File.WriteAllText(prefs, "string\tHowToPlay\tno\n");
 		Launch(url);
-		Assert.True(Until(() => requests.Count == 5));
-		Play.Wait(0.1f);
+		Assert.True(Until(Announced));
 		Play.Tap("TapToPlay");
 		Die();
 		Play.Tap("announcement");

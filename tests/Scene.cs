@@ -95,7 +95,7 @@ public abstract class SceneTest : IDisposable
 		Play.Wait(0.1f);
 	}
 
-	/// <summary>Serves the replies (file name to text) on a free port of 127.0.0.1; returns the address.</summary>
+	/// <summary>Serves the replies (file name to text, else "0") on a free port of 127.0.0.1; returns the address.</summary>
 	protected string Serve(Dictionary<string, string> replies)
 	{
 		TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
@@ -113,12 +113,18 @@ public abstract class SceneTest : IDisposable
 				try { c = server.GetContext(); } catch { return; }
 				string file = c.Request.Url.AbsolutePath.TrimStart('/');
 				lock (requests) requests.Add(file);
-				byte[] body = System.Text.Encoding.UTF8.GetBytes(replies.TryGetValue(file, out string r) ? r : "");
+				byte[] body = System.Text.Encoding.UTF8.GetBytes(replies.TryGetValue(file, out string r) ? r : "0");
 				c.Response.OutputStream.Write(body, 0, body.Length);
 				c.Response.Close();
 			}
 		});
 		return "http://127.0.0.1:" + port + "/";
+	}
+
+	/// <summary>Whether Main has taken in all four announcement replies.</summary>
+	protected bool Announced()
+	{
+		return printed.Contains("equaled1") && Field<bool>(Scene.Main, "showClickButton") && Field<string>(Scene.Main, "buttonURL") != "" && Field<string>(Scene.Main, "Message") != "";
 	}
 
 	/// <summary>Runs frames until the condition holds, at most the given seconds of real time.</summary>
