@@ -108,9 +108,26 @@ public static class Play
 		GameObject p = Scene.Player;
 		string texts = string.Join(" ", new[] { ("distance", m.FallDistance), ("coins", m.coinScoreText), ("multiplier", m.coinScoreMultiplierText), ("best", m.HighScore) }
 			.Where(t => t.Item2.activeInHierarchy).Select(t => t.Item1 + " " + t.Item2.GetComponent<Text>().text));
-		return string.Format(CultureInfo.InvariantCulture, "t={0:0.00} player ({1:0.00}, {2:0.00}){3} | {4} | energy {5:0} | gui [{6}] | camera: {7} | player: {8}",
+		string trails = string.Join(" ", p.GetComponent<ThisPlayer>().Trails.transform.Cast<Transform>().Where(t => t.gameObject.activeSelf).Select(t => t.gameObject.name));
+		return string.Format(CultureInfo.InvariantCulture, "t={0:0.00} player ({1:0.00}, {2:0.00}){3} | {4} | energy {5:0} | gui [{6}] | camera: {7}{8} | player: {9} | trail: {10}",
 			Time.time, p.transform.position.x, p.transform.position.y, p.GetComponent<ThisPlayer>().Dead ? " Dead" : "", texts,
-			m.EnergyBar.GetComponent<EnergyBar>().Energy, string.Join(", ", Engine.GuiStrings), Shown(Scene.Camera), Shown(p));
+			m.EnergyBar.GetComponent<EnergyBar>().Energy, string.Join(", ", Engine.GuiStrings), Shown(Scene.Camera), Customise(m), Shown(p), trails);
+	}
+
+	/// <summary>In the customise menu: the colour under the selector, its padlock, cost and the unlock button.</summary>
+	static string Customise(Main m)
+	{
+		if (!m.CustomiseMenu.activeInHierarchy)
+		{
+			return "";
+		}
+		GameObject under = GameObject.Find("TrailMenu").transform.Cast<Transform>().Select(t => t.gameObject).FirstOrDefault(o => o.transform.localScale.x > 0.55f);
+		if (under == null)
+		{
+			return " | customise: nothing under the selector";
+		}
+		return " | customise: " + under.GetComponent<TrailColour>().colour + (under.transform.Cast<Transform>().First().gameObject.activeSelf ? " padlock" : " open")
+			+ " cost [" + m.AmountText.GetComponent<Text>().text + "] unlock " + (GameObject.Find("UnlockButton").GetComponent<Renderer>().material.color.a < 1 ? "dim" : "lit");
 	}
 
 	static string Shown(GameObject parent)

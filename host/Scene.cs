@@ -69,6 +69,8 @@ public static class Scene
 			typeof(ThisPlayer).GetField(clip).SetValue(p, new AudioClip(clip));
 		}
 		m.Player = gen.Player = player;
+		m.ParticleTrail = Art("ParticleTrail", player, 0, 0);
+		m.testZone = Make("testZone", null, 0, 0);
 
 		// The title menu: TapToPlay and, beside it, the title rolling in from the right.
 		GameObject menu = Make("Menu", cam, 0, 0, 5);
@@ -83,6 +85,8 @@ public static class Scene
 		m.Options = Make("Options", cam, 0, 0, 5);
 		m.Plus = Button("plus", m.Options, 2.4f, 0, 0.8f, 0.8f, "plus");
 		m.Minus = Button("minus", m.Options, -2.4f, 0, 0.8f, 0.8f, "minus");
+		m.Speed = Text("Speed", m.Options, 0, 0.6f);
+		m.SpeedBar = Art("SpeedBar", m.Options, 0, 0);
 		for (int i = 0; i <= 6; i++)
 		{
 			Art("speedemptysquare" + i, m.Options, -1.5f + i * 0.5f, 0);
@@ -101,6 +105,7 @@ public static class Scene
 		for (int i = 0; i < colours.Length; i++)
 		{
 			GameObject c = Art("TrailColour_" + colours[i], strip, -4 + i * 2, 0, 0.5f);
+			c.transform.localScale = new Vector3(0.5f, 0.5f, 0.5f);
 			Box(c, 1, 1, true);
 			TrailColour tc = c.AddComponent<TrailColour>();
 			tc.colour = colours[i];
@@ -121,9 +126,9 @@ public static class Scene
 		m.SocialIcons = p.SocialIcons = Make("SocialIcons", cam, 0, 0, 5);
 		Button("leaderboard", m.SocialIcons, -2, -3, 1, 0.8f, "leaderboard");
 		Button("tweet", m.SocialIcons, 2, -3, 1, 0.8f, "tweet");
-		m.Earn = p.Earn = Button("Earn", cam, 0, -3, 1, 0.8f, "Earn");
+		m.Earn = p.Earn = Button("Earn", cam, -1.8f, 1, 1, 0.8f, "Earn");
 		m.Earn.AddComponent<Earn>().Player = player;
-		m.Get = p.Get = Button("Get", cam, 0, -4, 1, 0.8f, "Get");
+		m.Get = p.Get = Button("Get", cam, 1.8f, 1, 1, 0.8f, "Get");
 		m.Get.AddComponent<Get>().Player = player;
 		m.Announcement = Art("Announcement", cam, 0, 0.5f, 5);
 		m.AnnouncementButton = Button("announcement", cam, 2.4f, 4, 0.8f, 0.8f, "announcement");

@@ -146,6 +146,7 @@ namespace UnityEngine
 		{
 			string result = typed ?? text;
 			typed = null;
+			Engine.guiDrawing.Add(result);
 			return result;
 		}
 	}
