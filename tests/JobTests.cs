@@ -358,9 +358,7 @@ public class ServiceTests : SceneTest
 	[Fact]
 	public void RewardedAdGivesTenCoins()
 	{
-		File.WriteAllText(prefs, "string\tHowToPlay\tno\nint\tTimesDiedSinceLastAd\t2\nint\tCoinScore\t5\n");
-		Launch();
-		Play.Tap("TapToPlay");
+		StartRun("int\tTimesDiedSinceLastAd\t2\nint\tCoinScore\t5\n");
 		Die();
 		Assert.True(Play.Tap("Earn"));
 		Assert.Contains("ad shown rewardedVideoZone", printed);
@@ -376,9 +374,7 @@ public class ServiceTests : SceneTest
 	[Fact]
 	public void LeaderboardAndTweetReportTheBest()
 	{
-		File.WriteAllText(prefs, "string\tHowToPlay\tno\nfloat\tHighScore\t57.6\n");
-		Launch();
-		Play.Tap("TapToPlay");
+		StartRun("float\tHighScore\t57.6\n");
 		Die();
 		Assert.True(Play.Tap("leaderboard"));
 		Assert.Contains("leaderboard YOUR_LEADERBOARD_ID best 57", printed);

@@ -37,11 +37,11 @@ public abstract class SceneTest : IDisposable
 		Engine.Frame();
 	}
 
-	/// <summary>Launches with the tutorial already dismissed and taps TapToPlay.</summary>
-	protected void StartRun()
+	/// <summary>Launches with the tutorial already dismissed (and the given PlayerPrefs lines) and taps TapToPlay.</summary>
+	protected void StartRun(string savedPrefs = "", string url = "http://127.0.0.1:9/")
 	{
-		File.WriteAllText(prefs, "string\tHowToPlay\tno\n");
-		Launch();
+		File.WriteAllText(prefs, "string\tHowToPlay\tno\n" + savedPrefs);
+		Launch(url);
 		Assert.True(Play.Tap("TapToPlay"));
 	}
 
