@@ -14,6 +14,7 @@ public class JobTests : SceneTest
 	public void StartRunShowsTheTutorialUntilItIsCrossedOut()
 	{
 		Launch();
+		Assert.True(Scene.Main.TheDropText.transform.position.x > 3);
 		Assert.True(Shown("HowToPlay"));
 		Play.Tap("TapToPlay");
 		Assert.True(Shown("HowToPlay"));
@@ -42,10 +43,15 @@ public class JobTests : SceneTest
 		Assert.Equal(y - 2.8f, Scene.Camera.transform.position.y, 1);
 		Assert.Equal(Mathf.Ceil((2.94f - y) * 3).ToString(), Scene.Main.FallDistance.GetComponent<Text>().text);
 
-		Input.acceleration = new Vector3(0.1f, 0, 0);
+		Input.acceleration = new Vector3(1, 0, 0);
 		Engine.Frame();
 		Input.acceleration = Vector3.zero;
-		Assert.Equal(0.1f / 60 * 30.5f, Player.transform.position.x, 3);
+		Assert.Equal(1 / 60f * 30.5f, Player.transform.position.x, 3);
+
+		StartRun("int\tspeedKey\t0\n");
+		Play.Key(KeyCode.RightArrow, 1 / 60f);
+		Assert.Equal(10 / 60f * 0.5f, Player.transform.position.x, 3);
+		Player.transform.position = new Vector3(2.95f, 2.94f, -2.13f);
 		Play.Key(KeyCode.RightArrow, 1 / 60f);
 		Assert.Equal(-3, Player.transform.position.x);
 		Play.Key(KeyCode.LeftArrow, 1 / 60f);
@@ -328,6 +334,7 @@ public class MenuTests : SceneTest
 		Assert.False(Shown("Options"));
 		Assert.True(Shown("TapToPlay"));
 		Assert.Equal(5, PlayerPrefs.GetInt("speedKey"));
+		Assert.Contains("sound ButtonPressSound", printed);
 	}
 
 	[Fact]
