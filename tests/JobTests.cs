@@ -123,7 +123,8 @@ public class LevelTests : SceneTest
 		StartRun();
 		This.coinScoreMultiplier = 2;
 		Place("Block1", Player.transform.position.y - 1);
-		Assert.True(Until(() => PlayerPrefs.GetInt("CoinScore") == 2));
+		Assert.True(Until(() => PlayerPrefs.GetInt("CoinScore") > 0));
+		Assert.Equal(2, PlayerPrefs.GetInt("CoinScore"));
 		Assert.True(Shown("CoinExplode"));
 		Assert.Contains("sound CoinPickUpSound", printed);
 	}
