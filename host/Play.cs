@@ -108,10 +108,9 @@ public static class Play
 		GameObject p = Scene.Player;
 		string texts = string.Join(" ", new[] { ("distance", m.FallDistance), ("coins", m.coinScoreText), ("multiplier", m.coinScoreMultiplierText), ("best", m.HighScore) }
 			.Where(t => t.Item2.activeInHierarchy).Select(t => t.Item1 + " " + t.Item2.GetComponent<Text>().text));
-		string trails = string.Join(" ", p.GetComponent<ThisPlayer>().Trails.transform.Cast<Transform>().Where(t => t.gameObject.activeSelf).Select(t => t.gameObject.name));
 		return string.Format(CultureInfo.InvariantCulture, "t={0:0.00} player ({1:0.00}, {2:0.00}){3} | {4} | energy {5:0} | gui [{6}] | camera: {7}{8} | player: {9} | trail: {10}",
 			Time.time, p.transform.position.x, p.transform.position.y, p.GetComponent<ThisPlayer>().Dead ? " Dead" : "", texts,
-			m.EnergyBar.GetComponent<EnergyBar>().Energy, string.Join(", ", Engine.GuiStrings), Shown(Scene.Camera), Customise(m), Shown(p), trails);
+			m.EnergyBar.GetComponent<EnergyBar>().Energy, string.Join(", ", Engine.GuiStrings), Shown(Scene.Camera), Customise(m), Shown(p), Shown(p.GetComponent<ThisPlayer>().Trails));
 	}
 
 	/// <summary>In the customise menu: the colour under the selector, its padlock, cost and the unlock button.</summary>

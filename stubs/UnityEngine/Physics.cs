@@ -18,22 +18,23 @@ namespace UnityEngine
 		public bool isTrigger;
 		public Vector2 size = new Vector2(1, 1);
 
-		internal bool Holds(Vector2 point, float margin = 0)
+		/// <summary>Half the box's width and height.</summary>
+		Vector2 Half
+		{
+			get { return new Vector2(Math.Abs(size.x * transform.localScale.x) / 2, Math.Abs(size.y * transform.localScale.y) / 2); }
+		}
+
+		internal bool Holds(Vector2 point)
 		{
 			Vector3 centre = transform.position;
-			Vector3 scale = transform.localScale;
-			return Math.Abs(point.x - centre.x) <= Math.Abs(size.x * scale.x) / 2 + margin
-				&& Math.Abs(point.y - centre.y) <= Math.Abs(size.y * scale.y) / 2 + margin;
+			return Math.Abs(point.x - centre.x) <= Half.x && Math.Abs(point.y - centre.y) <= Half.y;
 		}
 
 		internal bool Overlaps(Collider2D other)
 		{
-			Vector3 scale = other.transform.localScale;
-			float halfX = Math.Abs(other.size.x * scale.x) / 2, halfY = Math.Abs(other.size.y * scale.y) / 2;
-			Vector3 centre = other.transform.position;
-			Vector3 own = transform.position, ownScale = transform.localScale;
-			return Math.Abs(centre.x - own.x) < halfX + Math.Abs(size.x * ownScale.x) / 2
-				&& Math.Abs(centre.y - own.y) < halfY + Math.Abs(size.y * ownScale.y) / 2;
+			Vector3 centre = transform.position, otherCentre = other.transform.position;
+			Vector2 half = Half, otherHalf = other.Half;
+			return Math.Abs(otherCentre.x - centre.x) < half.x + otherHalf.x && Math.Abs(otherCentre.y - centre.y) < half.y + otherHalf.y;
 		}
 	}
 
@@ -103,17 +104,17 @@ namespace UnityEngine
 				}
 			}
 			HashSet<(Collider2D, Collider2D)> touching = new HashSet<(Collider2D, Collider2D)>();
+			bool[] hasBody = colliders.ConvertAll(c => c.GetComponent<Rigidbody2D>() != null).ToArray();
 			for (int i = 0; i < colliders.Count; i++)
 			{
-				if (colliders[i].GetComponent<Rigidbody2D>() == null)
+				if (!hasBody[i])
 				{
 					continue;
 				}
 				for (int j = 0; j < colliders.Count; j++)
 				{
 					Collider2D a = colliders[i], b = colliders[j];
-					bool bothBodies = b.GetComponent<Rigidbody2D>() != null;
-					if (i == j || (bothBodies && j < i) || !a.Overlaps(b))
+					if (i == j || (hasBody[j] && j < i) || !a.Overlaps(b))
 					{
 						continue;
 					}
