@@ -29,6 +29,7 @@ public class DeathLine : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
+	SFX = PlayerPrefs.GetString("SFX").Equals("yes");
 	float currentDifference = Mathf.Abs(Player.transform.position.y - theDeathLine.transform.position.y);
 		float currentScale = currentDifference / heightEnergyBar;
 		// A larger gap pushes the marker up; it is then held within plus or minus 2.8 local units.

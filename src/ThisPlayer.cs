@@ -315,7 +315,8 @@ public class ThisPlayer : MonoBehaviour {
 		}
 
 		// The coin count is read back from PlayerPrefs every frame, so changes saved by other
-		// objects are shown.
+		// objects are shown and counted on.
+		coinScore = PlayerPrefs.GetInt("CoinScore");
 		coinScoreText.text = PlayerPrefs.GetInt ("CoinScore").ToString();
 		Explosion.transform.position = this.transform.position;
 		CoinExplode.transform.position = this.transform.position;

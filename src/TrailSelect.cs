@@ -12,6 +12,21 @@ public class TrailSelect : MonoBehaviour {
 	public GameObject UnlockButton;
 	private Trail chosen;
 
+	// Runs before Main.Start deactivates the selector: puts the saved trail (at first, the one the
+	// scene shows) on the player.
+	void Awake()
+	{
+		foreach(Transform child in Trails.transform)
+		{
+			Trail trail = child.GetComponent<Trail>();
+			if(trail != null && trail.isActive && PlayerPrefs.GetString("Trail").Equals(string.Empty))
+			{
+				PlayerPrefs.SetString("Trail", trail.Name);
+			}
+		}
+		ActivateTrail(PlayerPrefs.GetString("Trail"));
+	}
+
 	public void ActivateTrail(string colour)
 	{
 		chosen = null;

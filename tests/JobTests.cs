@@ -343,6 +343,10 @@ public class MenuTests : SceneTest
 	{
 		File.WriteAllText(prefs, "string\tHowToPlay\tno\nint\tCoinScore\t120\n");
 		Launch();
+		Func<IEnumerable<string>> trails = () => This.Trails.transform.Cast<Transform>().Where(t => t.gameObject.activeSelf).Select(t => t.gameObject.name);
+		Play.Tap("options");
+		Play.Tap("back");
+		Assert.Equal(new[] { "white" }, trails());
 		Play.Tap("customise");
 		Assert.Equal("white", PlayerPrefs.GetString("Trail"));
 		Play.Mouse(-1, 2, true);
@@ -357,7 +361,17 @@ public class MenuTests : SceneTest
 		Assert.Equal("green", PlayerPrefs.GetString("Trail"));
 		Play.Tap("back");
 		Assert.Equal("green", PlayerPrefs.GetString("Trail"));
-		Assert.Equal(new[] { "green" }, This.Trails.transform.Cast<Transform>().Where(t => t.gameObject.activeSelf).Select(t => t.gameObject.name));
+		Assert.Equal(new[] { "green" }, trails());
+
+		Play.Tap("TapToPlay");
+		Place("Block1", Player.transform.position.y - 1);
+		Assert.True(Until(() => PlayerPrefs.GetInt("CoinScore") != 20));
+		Assert.Equal(21, PlayerPrefs.GetInt("CoinScore"));
+		Die();
+		Play.Wait(1);
+		Play.Tap("TapToPlay");
+		Assert.False(This.Dead);
+		Assert.Equal(new[] { "green" }, trails());
 	}
 }
 
@@ -424,9 +438,11 @@ public class ServiceTests : SceneTest
 	[Fact]
 	public void SoundEffectsOffSilenceTheGame()
 	{
-		File.WriteAllText(prefs, "string\tHowToPlay\tno\nstring\tSFX\tno\n");
+		File.WriteAllText(prefs, "string\tHowToPlay\tno\n");
 		Launch();
 		Play.Tap("options");
+		Play.Tap("SFXTicked");
+		printed.Clear();
 		Play.Tap("back");
 		Play.Tap("TapToPlay");
 		Place("Block1", Player.transform.position.y - 1);
