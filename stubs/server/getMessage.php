@@ -1,1 +1,1 @@
-Welcome to the new season of the drop!
+Welcome to the new season!
