@@ -271,7 +271,7 @@ public static class Scene
 
 	static void Coin(GameObject block, float x, float y)
 	{
-		Box(Pickup(block, "Coin", x, y, "coin"), 0.5f, 0.5f, true).gameObject.AddComponent<Coin>();
+		Pickup(block, "Coin", x, y, "coin").AddComponent<Coin>();
 	}
 
 	static GameObject Pickup(GameObject block, string name, float x, float y, string tag)
