@@ -129,7 +129,8 @@ public static class Play
 			+ " cost [" + m.AmountText.GetComponent<Text>().text + "] unlock " + (GameObject.Find("UnlockButton").GetComponent<Renderer>().material.color.a < 1 ? "dim" : "lit");
 	}
 
-	static string Shown(GameObject parent)
+	/// <summary>The names of the parent's active children.</summary>
+	public static string Shown(GameObject parent)
 	{
 		List<string> names = new List<string>();
 		foreach (Transform child in parent.transform)

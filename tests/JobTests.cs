@@ -259,11 +259,6 @@ public class PowerUpTests : SceneTest
 		Hit();
 		Assert.True(This.Dead);
 	}
-
-	int Segments()
-	{
-		return This.Guard.GetComponent<PlayerGuard>().Segments.Count(s => s.activeSelf);
-	}
 }
 
 public class DeathTests : SceneTest
@@ -343,10 +338,9 @@ public class MenuTests : SceneTest
 	{
 		File.WriteAllText(prefs, "string\tHowToPlay\tno\nint\tCoinScore\t120\n");
 		Launch();
-		Func<IEnumerable<string>> trails = () => This.Trails.transform.Cast<Transform>().Where(t => t.gameObject.activeSelf).Select(t => t.gameObject.name);
 		Play.Tap("options");
 		Play.Tap("back");
-		Assert.Equal(new[] { "white" }, trails());
+		Assert.Equal("white", Play.Shown(This.Trails));
 		Play.Tap("customise");
 		Assert.Equal("white", PlayerPrefs.GetString("Trail"));
 		Play.Mouse(-1, 2, true);
@@ -361,7 +355,7 @@ public class MenuTests : SceneTest
 		Assert.Equal("green", PlayerPrefs.GetString("Trail"));
 		Play.Tap("back");
 		Assert.Equal("green", PlayerPrefs.GetString("Trail"));
-		Assert.Equal(new[] { "green" }, trails());
+		Assert.Equal("green", Play.Shown(This.Trails));
 
 		Play.Tap("TapToPlay");
 		Place("Block1", Player.transform.position.y - 1);
@@ -371,7 +365,7 @@ public class MenuTests : SceneTest
 		Play.Wait(1);
 		Play.Tap("TapToPlay");
 		Assert.False(This.Dead);
-		Assert.Equal(new[] { "green" }, trails());
+		Assert.Equal("green", Play.Shown(This.Trails));
 	}
 }
 

@@ -14,14 +14,13 @@ public class RuleTests : SceneTest
 		StartRun();
 		PlaceAtPlayer("Block0", "Guard", 0.5f);
 		Assert.True(Until(() => Shown("Guard")));
-		PlayerGuard guard = This.Guard.GetComponent<PlayerGuard>();
 		Play.Wait(0.25f);
 		Hit();
 		Hit();
-		Assert.Equal(2, guard.Segments.Count(s => s.activeSelf));
+		Assert.Equal(2, Segments());
 		Play.Wait(0.25f);
 		Hit();
-		Assert.Equal(1, guard.Segments.Count(s => s.activeSelf));
+		Assert.Equal(1, Segments());
 	}
 
 	[Fact]

@@ -64,6 +64,12 @@ public abstract class SceneTest : IDisposable
 		return block;
 	}
 
+	/// <summary>How many guard segments show.</summary>
+	protected int Segments()
+	{
+		return This.Guard.GetComponent<PlayerGuard>().Segments.Count(s => s.activeSelf);
+	}
+
 	protected static GameObject Child(GameObject parent, string name)
 	{
 		return parent.transform.Cast<Transform>().Select(t => t.gameObject).FirstOrDefault(o => o.name == name);
