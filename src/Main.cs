@@ -210,6 +210,9 @@ public class Main : MonoBehaviour
 
         }
 
+        hs_post.Dispose();
+        hs_post = null;
+
     }
 
     //This void is called at the start of the game, it can be used in the GUI to configure the play area slightly / the objects that are initially active.
@@ -655,21 +658,23 @@ public class Main : MonoBehaviour
                     PlayGamesPlatform.Activate();
                     Social.localUser.Authenticate((bool success) =>
                     {
-                    
-
-                    });
-
-                    // The leaderboard takes whole numbers, so the stored float best is floored.
-                    // For example, 57.0 reports 57.
-                    int score = Mathf.FloorToInt(PlayerPrefs.GetFloat("HighScore"));
-                    // The score is reported right away without waiting for the sign-in callback.
-                    // The leaderboard UI opens only when the report succeeds.
-                    Social.ReportScore(score, "YOUR_LEADERBOARD_ID", (bool success) =>
-                    {
-                        if (success)
+                        if (!success)
                         {
-                            ((GooglePlayGames.PlayGamesPlatform)Social.Active).ShowLeaderboardUI("YOUR_LEADERBOARD_ID");
+                            return;
                         }
+
+                        // The leaderboard takes whole numbers, so the stored float best is floored.
+                        // For example, 57.0 reports 57.
+                        int score = Mathf.FloorToInt(PlayerPrefs.GetFloat("HighScore"));
+                        // The score is reported once the sign-in has succeeded.
+                        // The leaderboard UI opens only when the report succeeds.
+                        Social.ReportScore(score, "YOUR_LEADERBOARD_ID", (bool success) =>
+                        {
+                            if (success)
+                            {
+                                ((GooglePlayGames.PlayGamesPlatform)Social.Active).ShowLeaderboardUI("YOUR_LEADERBOARD_ID");
+                            }
+                        });
                     });
 
 
@@ -741,7 +746,7 @@ public class Main : MonoBehaviour
             {
                 // The message and the language value are escaped separately, so spaces and the '#'
                 // in the text do not break the query string.
-                string tweetAddress = TWITTER_ADDRESS + "?text=" + WWW.EscapeURL("I got high score of " + PlayerPrefs.GetFloat("HighScore") + " on #TheDropGame http://thedropgame.example") + "&amp;lang=" + WWW.EscapeURL(TWEET_LANGUAGE);
+                string tweetAddress = TWITTER_ADDRESS + "?text=" + WWW.EscapeURL("I got high score of " + PlayerPrefs.GetFloat("HighScore") + " on #TheDropGame http://thedropgame.example") + "&lang=" + WWW.EscapeURL(TWEET_LANGUAGE);
                 Application.OpenURL(tweetAddress);
             }
 
@@ -890,10 +895,6 @@ public class Main : MonoBehaviour
             // Only the first character of the reply is kept. Substring(0, 1) throws on an empty
             // reply, and the button check below is then skipped.
             AnnounceMentToShow = AnnounceMentToShow.Substring(0, 1);
-            // The request is disposed only on success. The other fetch coroutines dispose it on
-            // both paths.
-            hs_get.Dispose();
-            hs_get = null;
 
             if (AnnounceMentToShow.Equals("1"))
             {
@@ -902,6 +903,8 @@ public class Main : MonoBehaviour
             }
         }
 
+        hs_get.Dispose();
+        hs_get = null;
     }
 
     private string buttonURL = string.Empty;

@@ -161,9 +161,9 @@ public class MainPlayer : MonoBehaviour {
     public void Died()
     {
 
-        // The counter rises by two per death, the +1 here and the ++ below, so the ad is offered
-        // on the second death after a reset (2, then 4 > 3).
-        timesDiedSinceLastAd = PlayerPrefs.GetInt("TimesDiedSinceLastAd") + 1;
+        // The counter rises by one per death, so the ad is offered on the fourth death after a
+        // reset (4 > 3).
+        timesDiedSinceLastAd = PlayerPrefs.GetInt("TimesDiedSinceLastAd");
 
         timesDiedSinceLastAd++;
 

@@ -176,7 +176,7 @@ public class ThisPlayer : MonoBehaviour {
 	/// </summary>
 	public void Died()
 	{
-		timesDiedSinceLastAd = PlayerPrefs.GetInt("TimesDiedSinceLastAd")+1;
+		timesDiedSinceLastAd = PlayerPrefs.GetInt("TimesDiedSinceLastAd");
 		timesDiedSinceLastAd+=1;
 		PlayerPrefs.SetInt("TimesDiedSinceLastAd", timesDiedSinceLastAd);
 		if(PlayerPrefs.GetString("SFX").Equals("yes"))

@@ -374,7 +374,7 @@ public class ServiceTests : SceneTest
 	[Fact]
 	public void RewardedAdGivesTenCoins()
 	{
-		StartRun("int\tTimesDiedSinceLastAd\t2\nint\tCoinScore\t5\n");
+		StartRun("int\tTimesDiedSinceLastAd\t3\nint\tCoinScore\t5\n");
 		Die();
 		Assert.True(Play.Tap("Earn"));
 		Assert.Contains("ad shown rewardedVideoZone", printed);
@@ -395,7 +395,7 @@ public class ServiceTests : SceneTest
 		Assert.True(Play.Tap("leaderboard"));
 		Assert.Contains("leaderboard YOUR_LEADERBOARD_ID best 57", printed);
 		Assert.True(Play.Tap("tweet"));
-		Assert.Contains("open URL http://twitter.com/intent/tweet?text=I+got+high+score+of+57.6+on+%23TheDropGame+http%3A%2F%2Fthedropgame.example&amp;lang=en", printed);
+		Assert.Contains("open URL http://twitter.com/intent/tweet?text=I+got+high+score+of+57.6+on+%23TheDropGame+http%3A%2F%2Fthedropgame.example&lang=en", printed);
 	}
 
 	[Fact]

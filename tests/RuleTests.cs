@@ -87,9 +87,9 @@ public class RuleTests : SceneTest
 	[Fact]
 	public void AdIsOfferedOnceTheDeathCountPassesThree()
 	{
-		StartRun();
+		StartRun("int\tTimesDiedSinceLastAd\t2\n");
 		Die();
-		Assert.Equal(2, PlayerPrefs.GetInt("TimesDiedSinceLastAd"));
+		Assert.Equal(3, PlayerPrefs.GetInt("TimesDiedSinceLastAd"));
 		Play.Wait(1);
 		Assert.False(Shown("Earn"));
 		Play.Tap("TapToPlay");
