@@ -375,7 +375,7 @@ public class Main : MonoBehaviour
             offset.x = 0.1f;
             offset.y = 0.07f;
 
-            playerName = GUI.TextField(new Rect((offset.x * Screen.width), (offset.y * Screen.height), fontSize * 10, (float)fontSize), playerName, style);
+            playerName = GUI.TextField(new Rect((offset.x * Screen.width), (offset.y * Screen.height), fontSize * 10, fontSize), playerName, style);
             // The name is saved on every GUI event while options are open, not only when an edit
             // is made.
             PlayerPrefs.SetString("PlayerName", playerName);

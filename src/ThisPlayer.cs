@@ -719,7 +719,7 @@ public class ThisPlayer : MonoBehaviour {
 		if(canMove == true)
 		{
 			// For example, speedKey 1 gives 5.5 and speedKey 0 gives 0.5.
-			float acceleration = ((float) speedKey + 0.1f)/0.2f;
+			float acceleration = (speedKey + 0.1f)/0.2f;
 			if(Input.acceleration.x>0)
 			{
 				if(transform.position.x<=4.5f)
