@@ -142,8 +142,6 @@ public class LevelGen : MonoBehaviour {
 	{
 		 // The upper bound is exclusive, so the result is 0 to 9; repeats of previousBlock are
 		 // allowed.
-		 int ExceptID = Random.RandomRange(0, amountOfBlocks);
-		
-		return ExceptID;
+		return Random.RandomRange(0, amountOfBlocks);
 	}
 }

@@ -98,8 +98,7 @@ public class LevelGeneration : MonoBehaviour {
 	
 	private int rndBlockNumner()
 	{
-		int generatenew = Random.Range(0, numberOfBlocks);
-		return generatenew;
+		return Random.Range(0, numberOfBlocks);
 	}
 	
 	private int currentSection;

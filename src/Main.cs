@@ -198,9 +198,7 @@ public class Main : MonoBehaviour
     {
 
 
-        string post_url = addUserURL;
-
-        WWW hs_post = new WWW(post_url);
+        WWW hs_post = new WWW(addUserURL);
         yield return hs_post; // Wait until the download is done
 
         if (hs_post.error != null)
