@@ -30,8 +30,8 @@ public class Block : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		GameObject p1 = GameObject.FindGameObjectWithTag ("Player");
-		if (p1.transform.position.y < gameObject.transform.position.y - 150){
+		GameObject player = GameObject.FindGameObjectWithTag ("Player");
+		if (player.transform.position.y < gameObject.transform.position.y - 150){
 		}
 	}
 }

@@ -28,7 +28,7 @@ public class LevelGeneration : MonoBehaviour {
 	private GameObject FirstBlock;
 	private GameObject SecondBlock;
 	private GameObject ThirdBlock;
-	private GameObject FouthBlock;
+	private GameObject FourthBlock;
 	private GameObject FifthBlock;
 	private GameObject SixthBlock;
 	private GameObject TempBlock;
@@ -50,7 +50,7 @@ public class LevelGeneration : MonoBehaviour {
 	private float firstBlockPos;
 	private float secondBlockPos;
 	private float thirdBlockPos;
-	private float fouthBlockPos;
+	private float fourthBlockPos;
 	private float fifthBlockPos;
 	private float sixthBlockPos;
 	
@@ -73,20 +73,20 @@ public class LevelGeneration : MonoBehaviour {
 		Blocks[4] = Block4;
 		Blocks[5] = Block5;
 		
-		int generatenew = rndBlockNumner();
+		int generatenew = rndBlockNumber();
 		firstBlockPos = levelStartPosition;
 		FirstBlock = GameObject.Instantiate(Blocks[generatenew]);
 		FirstBlock.transform.parent = LevelGenParent.transform;
 		FirstBlock.transform.position = new Vector3(0, firstBlockPos, 0);
 		
 		
-		generatenew = rndBlockNumner();
+		generatenew = rndBlockNumber();
 		secondBlockPos = FirstBlock.transform.position.y - FirstBlock.GetComponent<Block>().length - blockPadding;
 		SecondBlock = GameObject.Instantiate(Blocks[generatenew]);
 		SecondBlock.transform.parent = LevelGenParent.transform;
 		SecondBlock.transform.position = new Vector3(0, secondBlockPos, 0);
 			
-		generatenew = rndBlockNumner();
+		generatenew = rndBlockNumber();
 		// This writes secondBlockPos again for the third block; thirdBlockPos stays unset after
 		// Start.
 		secondBlockPos = SecondBlock.transform.position.y - SecondBlock.GetComponent<Block>().length - blockPadding;
@@ -96,7 +96,7 @@ public class LevelGeneration : MonoBehaviour {
 		
 	}
 	
-	private int rndBlockNumner()
+	private int rndBlockNumber()
 	{
 		return Random.Range(0, numberOfBlocks);
 	}
@@ -138,7 +138,7 @@ public class LevelGeneration : MonoBehaviour {
 			canCreateFirstChunk = false;
 			createFirstChunk = false;
 			
-			int generatenew = rndBlockNumner();
+			int generatenew = rndBlockNumber();
 			// On the first pass the second chunk has already been made, so SixthBlock exists when
 			// this runs.
 			firstBlockPos = SixthBlock.transform.position.y - SixthBlock.GetComponent<Block>().length - blockPadding;
@@ -147,13 +147,13 @@ public class LevelGeneration : MonoBehaviour {
 			FirstBlock.transform.position = new Vector3(0, firstBlockPos, 0);
 			
 			
-			generatenew = rndBlockNumner();
+			generatenew = rndBlockNumber();
 			secondBlockPos = FirstBlock.transform.position.y - FirstBlock.GetComponent<Block>().length - blockPadding;
 			SecondBlock = GameObject.Instantiate(Blocks[generatenew]);
 			SecondBlock.transform.parent = LevelGenParent.transform;
 			SecondBlock.transform.position = new Vector3(0, secondBlockPos, 0);
 			
-			generatenew = rndBlockNumner();
+			generatenew = rndBlockNumber();
 			thirdBlockPos = SecondBlock.transform.position.y - SecondBlock.GetComponent<Block>().length - blockPadding;
 			ThirdBlock = GameObject.Instantiate(Blocks[generatenew]);
 			ThirdBlock.transform.parent = LevelGenParent.transform;
@@ -167,9 +167,9 @@ public class LevelGeneration : MonoBehaviour {
 		
 		if(createSecondChunk && canCreateSecondChunk)
 		{
-			if(FouthBlock)
+			if(FourthBlock)
 			{
-			Destroy (FouthBlock);
+			Destroy (FourthBlock);
 			}
 			if(FifthBlock)
 			{
@@ -179,7 +179,7 @@ public class LevelGeneration : MonoBehaviour {
 			{
 			Destroy (SixthBlock);
 			}
-			FouthBlock = null;
+			FourthBlock = null;
 			FifthBlock = null;
 			SixthBlock = null;
 			print("Creat Second Chunk");
@@ -187,20 +187,20 @@ public class LevelGeneration : MonoBehaviour {
 			canCreateFirstChunk = true;
 			canCreateSecondChunk = false;
 			createSecondChunk = false;
-			int generatenew = rndBlockNumner();
-			fouthBlockPos = ThirdBlock.transform.position.y - ThirdBlock.GetComponent<Block>().length - blockPadding;
-			FouthBlock = GameObject.Instantiate(Blocks[generatenew]);
-			FouthBlock.transform.parent = LevelGenParent.transform;
-			FouthBlock.transform.position = new Vector3(0, fouthBlockPos, 0);
+			int generatenew = rndBlockNumber();
+			fourthBlockPos = ThirdBlock.transform.position.y - ThirdBlock.GetComponent<Block>().length - blockPadding;
+			FourthBlock = GameObject.Instantiate(Blocks[generatenew]);
+			FourthBlock.transform.parent = LevelGenParent.transform;
+			FourthBlock.transform.position = new Vector3(0, fourthBlockPos, 0);
 				
-			generatenew = rndBlockNumner();
-			fifthBlockPos = FouthBlock.transform.position.y - FouthBlock.GetComponent<Block>().length - blockPadding;
+			generatenew = rndBlockNumber();
+			fifthBlockPos = FourthBlock.transform.position.y - FourthBlock.GetComponent<Block>().length - blockPadding;
 			FifthBlock = GameObject.Instantiate(Blocks[generatenew]);
 			FifthBlock.transform.parent = LevelGenParent.transform;
 			FifthBlock.transform.position = new Vector3(0, fifthBlockPos, 0);
 				
 			
-			generatenew = rndBlockNumner();
+			generatenew = rndBlockNumber();
 			sixthBlockPos = FifthBlock.transform.position.y - FifthBlock.GetComponent<Block>().length - blockPadding;
 			// The last slot is always the ChangeScene piece, so every second chunk ends in it.
 			SixthBlock = GameObject.Instantiate(ChangeScene);
@@ -220,9 +220,9 @@ public class LevelGeneration : MonoBehaviour {
 			}
 		}
 		
-		if(FouthBlock)
+		if(FourthBlock)
 		{
-			if((Player.transform.position.y < FouthBlock.transform.position.y - FouthBlock.GetComponent<Block>().length - blockPadding) && !createFirstChunk && canCreateFirstChunk)
+			if((Player.transform.position.y < FourthBlock.transform.position.y - FourthBlock.GetComponent<Block>().length - blockPadding) && !createFirstChunk && canCreateFirstChunk)
 			{
 				print("Passed 4th");
 				createFirstChunk = true;

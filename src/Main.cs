@@ -98,7 +98,7 @@ public class Main : MonoBehaviour
     private bool newHighScore;
     private float HighScoreLabelPos;
     public int score;
-    private float cameShakeTime;
+    private float cameraShakeTime;
     public int ratio = 10;
     private bool isCustomising;
     private bool hasDisplayedHighScore;
@@ -332,13 +332,13 @@ public class Main : MonoBehaviour
 
     private void CameraShake()
     {
-        // The shake animation runs for about 0.7 seconds of accumulated time. cameShakeTime is
+        // The shake animation runs for about 0.7 seconds of accumulated time. cameraShakeTime is
         // never reset here, so once it passes 0.7 each later call just stops the animator.
-        if (cameShakeTime < 0.7f)
+        if (cameraShakeTime < 0.7f)
         {
             Camera.main.GetComponent<Animator>().enabled = true;
         }
-        if (cameShakeTime > 0.7f)
+        if (cameraShakeTime > 0.7f)
         {
             Camera.main.GetComponent<Animator>().StopPlayback();
 
@@ -346,7 +346,7 @@ public class Main : MonoBehaviour
         }
         else
         {
-            cameShakeTime += Time.deltaTime;
+            cameraShakeTime += Time.deltaTime;
         }
     }
 
@@ -870,7 +870,7 @@ public class Main : MonoBehaviour
     private string secretKey = "YOUR_SECRET_KEY";
     public GameObject AnnouncementButton;
 
-    private string AnnounceMentToShow = "0";
+    private string AnnouncementToShow = "0";
 
     private System.Collections.IEnumerator GetIsShowing()
     {
@@ -889,12 +889,12 @@ public class Main : MonoBehaviour
         {
 
            
-            AnnounceMentToShow = hs_get.text;
+            AnnouncementToShow = hs_get.text;
             // Only the first character of the reply is kept. Substring(0, 1) throws on an empty
             // reply, and the button check below is then skipped.
-            AnnounceMentToShow = AnnounceMentToShow.Substring(0, 1);
+            AnnouncementToShow = AnnouncementToShow.Substring(0, 1);
 
-            if (AnnounceMentToShow.Equals("1"))
+            if (AnnouncementToShow.Equals("1"))
             {
                 Debug.Log("equaled1");
                 this.AnnouncementButton.SetActive(true);
@@ -1052,7 +1052,7 @@ public class Main : MonoBehaviour
         }
         if (Player.gameObject.GetComponent<ThisPlayer>().Dead)
         {
-            if (AnnounceMentToShow.Equals("1"))
+            if (AnnouncementToShow.Equals("1"))
             {
                 this.AnnouncementButton.SetActive(true);
             }

@@ -739,7 +739,7 @@ public class MainPlayer : MonoBehaviour {
      if(canMove)
      {
             
-         float speedMultiplyer = (speedKey + 0.1f) / 0.2f;
+         float speedMultiplier = (speedKey + 0.1f) / 0.2f;
             
          
 		 //Handle infinte sides
@@ -753,11 +753,11 @@ public class MainPlayer : MonoBehaviour {
                     // the screen.
                     if (flipped == false)
                     {
-                        this.transform.position += new Vector3(Time.deltaTime * Input.acceleration.x * speedMultiplyer, 0, 0);
+                        this.transform.position += new Vector3(Time.deltaTime * Input.acceleration.x * speedMultiplier, 0, 0);
                     }
                     else
                     {
-                        this.transform.position -= new Vector3(Time.deltaTime * Input.acceleration.x * speedMultiplyer, 0, 0);
+                        this.transform.position -= new Vector3(Time.deltaTime * Input.acceleration.x * speedMultiplier, 0, 0);
                     }
              }
                 
@@ -770,11 +770,11 @@ public class MainPlayer : MonoBehaviour {
                 {
                     if (flipped == false)
                     {
-                        this.transform.position += new Vector3(Time.deltaTime * Input.acceleration.x * speedMultiplyer, 0, 0);
+                        this.transform.position += new Vector3(Time.deltaTime * Input.acceleration.x * speedMultiplier, 0, 0);
                     }
                     else
                     {
-                        this.transform.position -= new Vector3(Time.deltaTime * Input.acceleration.x * speedMultiplyer, 0, 0);
+                        this.transform.position -= new Vector3(Time.deltaTime * Input.acceleration.x * speedMultiplier, 0, 0);
                     }
                 }
               
@@ -784,11 +784,11 @@ public class MainPlayer : MonoBehaviour {
             {
                 if (flipped == false)
                 {
-                    transform.position += new Vector3(Time.deltaTime * 10 * speedMultiplyer, 0, 0);
+                    transform.position += new Vector3(Time.deltaTime * 10 * speedMultiplier, 0, 0);
                 }
                 else
                 {
-                    transform.position += new Vector3(-Time.deltaTime * 10 * speedMultiplyer, 0, 0);
+                    transform.position += new Vector3(-Time.deltaTime * 10 * speedMultiplier, 0, 0);
                 }
             }
 
@@ -796,11 +796,11 @@ public class MainPlayer : MonoBehaviour {
             {
                 if (flipped == false)
                 {
-                    transform.position += new Vector3(-Time.deltaTime * 10 * speedMultiplyer, 0, 0);
+                    transform.position += new Vector3(-Time.deltaTime * 10 * speedMultiplier, 0, 0);
                 }
                 else
                 {
-                    transform.position += new Vector3(Time.deltaTime * 10 * speedMultiplyer, 0, 0);
+                    transform.position += new Vector3(Time.deltaTime * 10 * speedMultiplier, 0, 0);
                 }
             }
 
